@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+public class AnimationsLibsManager : wqGlobalSingletonBehaviour<AnimationsLibsManager> {
+
+    [SerializeField]
+    tk2dSpriteAnimation waterlilySpriteAnimation;
+
+    public tk2dSpriteAnimation GetSpriteAnimationForObj(BaseObject obj) {
+        if (obj.IsWaterlily) {
+            return waterlilySpriteAnimation;
+        }
+        return null;
+    }
+}
+}

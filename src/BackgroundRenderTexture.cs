@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+public class BackgroundRenderTexture : wqGlobalSingletonBehaviour<BackgroundRenderTexture> {
+
+    public Material backMaterial;
+
+    [HideInInspector]
+    public RenderTexture backRTexture;
+
+    void Start() {
+
+        if (backRTexture == null) {
+            int width = (int)tk2dCamera.Instance.TargetResolution.x;
+            int height = (int)tk2dCamera.Instance.TargetResolution.y;
+            backRTexture = new RenderTexture(width, height, 16);
+            backRTexture.Create();
+            backMaterial.mainTexture = backRTexture;
+        }
+    }
+}
+}
