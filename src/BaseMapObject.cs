@@ -1,0 +1,58 @@
+using System;
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+    public class BaseMapObject : BaseObject
+    {
+        public int neededWorkers;
+        public int arrivedWorkers;
+        public Action workFinished_event;
+
+        public bool IsAllWorkersArrived
+        {
+            get { return arrivedWorkers >= neededWorkers; }
+        }
+
+        public ActionType actionType
+        {
+            get
+            {
+                if (GameConsts.IsResource(ObjectType))
+                {
+                    return ActionType.Act_Res_Take;
+                }
+                if (GameConsts.IsObstacle(ObjectType) || IsGremlin)
+                {
+                    return ActionType.Act_Obst_Remove;
+                }
+                if (GameConsts.IsBuildingPlace(ObjectType))
+                {
+                    return ActionType.Act_Obj_Build;
+                }
+                if (GameConsts.GetUpgradeType(ObjectType) != ObjectType.Obj_None)
+                {
+                    return ActionType.Act_Obj_Upgrade;
+                }
+                return ActionType.Act_Obj_Work;
+            }
+        }
+
+        void Start()
+        {
+            GetComponent<tk2dUIItem>().OnClick += OnClick;
+        }
+
+        void OnClick()
+        {
+            if (currentAction_passive != ActionType.Act_None)
+            {
+                ActionsQueueManager.I.RemoveAction(currentAction_passive, this);
+            }
+            else
+            {
+                ActionsQueueManager.I.AddAction(actionType, this);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TimeManagerEngine
+{
+    public class BuildingArea : BaseMapObject
+    {
+        public ObjectType build;
+    }
+}

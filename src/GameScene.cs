@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+    public static class GameScene
+    {
+        public static void Load()
+        {
+            if (!AppTimer.Inited)
+            {
+                Make<Player>("Player", null);
+                Make<ProjectSettings>("ProjectSettings", null);
+                Make<AppTimer>("AppTimer", null);
+                var clips = new List<AudioClipEntity>();
+                foreach (AudioClipId id in Enum.GetValues(typeof(AudioClipId)))
+                {
+                    clips.Add(new AudioClipEntity { Id = id, TargetAudioClip = AudioClip.Create(id.ToString(), 44100 * (id == AudioClipId.music_game ? 120 : 1), 1, 44100, false) });
+                }
+                Make<AudioManager>("AudioManager", null,
+                    "soundAudioClipEntities", clips.Where(c => c.Id != AudioClipId.music_game).ToList(),
+                    "musicAudioClipEntities", clips.Where(c => c.Id == AudioClipId.music_game).ToList(),
+                    "gameMusicIds", new List<AudioClipId> { AudioClipId.music_game });
+                Make<BackgroundRenderTexture>("BackgroundRenderTexture", null, "backMaterial", new Material());
+                var waterlily = Make<tk2dSpriteAnimation>("WaterlilyAnimation", null);
+                waterlily.transform.parent = Make<AnimationsLibsManager>("AnimationsLibsManager", null, "waterlilySpriteAnimation", waterlily).transform;
+            }
+
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            Make<tk2dCamera>("MainCamera", null, "TargetResolution", new Vector2(1024, 768));
+            var backCamera = Make<Camera>("BackgroundCamera", null);
+            backCamera.gameObject.SetActive(false);
+
+            Make<GameLogicManager>("GameLogicManager", null);
+            Make<TaskManager>("TaskManager", null);
+            Make<ObjectsManager>("ObjectsManager", null);
+            Make<BoostsManager>("BoostsManager", null);
+            Make<EnemyManager>("EnemyManager", null);
+            Make<ActionsQueueManager>("ActionsQueueManager", null, "prefab_checkmark", Child("Checkmark", prefabs.transform), "prefab_circle", Child("Circle", prefabs.transform));
+            Make<HexGrid>("HexGrid", null);
+            Make<EnvironmentManager>("EnvironmentManager", null);
+            Make<BackTextureManager>("BackTextureManager", null, "backTextureCamera", backCamera, "backTK2dCamera", tk2dCamera.Instance);
+
+            var blocker = Child("UIBlocker", null);
+            blocker.SetActive(false);
+            var gui = Make<GameGUIManager>("GUI", null, "uiBlocker", blocker);
+            blocker.transform.parent = gui.transform;
+            Button("Play", gui.transform, gui, "OnPlayButton_Clicked");
+            foreach (BoostsManager.BoostType type in Enum.GetValues(typeof(BoostsManager.BoostType)))
+            {
+                if (type != BoostsManager.BoostType.None)
+                {
+                    Button(type.ToString(), gui.transform, gui, "OnBoostButton_Clicked");
+                }
+            }
+            Make<TimerPanel>("TimerPanel", gui.transform);
+            var title = Make<tk2dTextMesh>("Title", null);
+            var body = Make<tk2dTextMesh>("Body", null);
+            var panel = Make<GameAchievementPanel>("AchievementPanel", gui.transform, "title", title, "body", body);
+            body.transform.parent = title.transform.parent = panel.transform;
+            Make<AchievementManager>("AchievementManager", null, "panel", panel);
+            Make<TutorialsManager>("TutorialsManager", null, "implementationsPrefabsDescriptions", new TutorialsManager.ImplementationPrefabDescription[0]);
+        }
+
+        static T Make<T>(string name, Transform parent, params object[] fields) where T : Component
+        {
+            return (T)Make(typeof(T), name, parent, fields);
+        }
+
+        static Component Make(Type type, string name, Transform parent, params object[] fields)
+        {
+            var go = Child(name, parent);
+            go.SetActive(false);
+            var component = go.AddComponent(type);
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                type.GetField((string)fields[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, fields[i + 1]);
+            }
+            go.SetActive(true);
+            return component;
+        }
+
+        static GameObject Child(string name, Transform parent)
+        {
+            var go = new GameObject(name);
+            go.transform.parent = parent;
+            return go;
+        }
+
+        static tk2dUIItem Button(string name, Transform parent, Component target, string method)
+        {
+            var button = Make<tk2dUIItem>(name, parent, "sendMessageTarget", target.gameObject, "SendMessageOnClickMethodName", method);
+            button.gameObject.AddComponent<ButtonSound>();
+            return button;
+        }
+    }
+}

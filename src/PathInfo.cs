@@ -1,0 +1,7 @@
+namespace TimeManagerEngine
+{
+    public class PathInfo
+    {
+        public float length;
+    }
+}

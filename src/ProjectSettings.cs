@@ -1,0 +1,7 @@
+namespace TimeManagerEngine
+{
+    public class ProjectSettings : wqGlobalSingletonBehaviour<ProjectSettings>
+    {
+        public bool isTrophiesEnabled = true;
+    }
+}

@@ -1,0 +1,14 @@
+namespace TimeManagerEngine
+{
+    public enum ResourceType
+    {
+        Res_Food,
+        Res_Wood,
+        Res_Stone,
+        Res_Gem,
+        Res_Worker,
+        Res_Fireman,
+        Res_Wizard,
+        Res_Humorist
+    }
+}

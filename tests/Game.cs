@@ -1,0 +1,32 @@
+using System.IO;
+using TimeManagerEngine;
+using UnityEngine;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Game
+{
+    public static void Load(int level)
+    {
+        Application.Quit();
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Player.I.CurrentLevel = level;
+        Application.levels["Game"] = GameScene.Load;
+        Application.LoadLevel("Game");
+        Wait(0);
+    }
+
+    public static void Wait(float seconds)
+    {
+        for (int i = 0; i <= seconds * 30; i++)
+        {
+            Application.RunFrame(1f / 30);
+        }
+    }
+
+    public static void Click(string name)
+    {
+        GameObject.Find(name).GetComponent<tk2dUIItem>().Click();
+        Wait(0);
+    }
+}
