@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using TimeManagerEngine;
 using UnityEngine;
@@ -6,14 +7,17 @@ using UnityEngine;
 
 static class Game
 {
+    public static StringWriter Log;
+
     public static void Load(int level)
     {
         Application.Quit();
+        Console.SetOut(Log = new StringWriter());
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         Player.I.CurrentLevel = level;
         Application.levels["Game"] = GameScene.Load;
         Application.LoadLevel("Game");
-        Wait(0);
+        Wait(0.1f);
     }
 
     public static void Wait(float seconds)

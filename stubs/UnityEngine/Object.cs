@@ -10,7 +10,7 @@ namespace UnityEngine
         internal static List<GameObject> objects = new List<GameObject>();
         internal bool destroyed;
 
-        public string name;
+        public virtual string name { get; set; }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -182,6 +182,8 @@ namespace UnityEngine
         public GameObject gameObject;
 
         public Transform transform { get { return gameObject.transform; } }
+
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
     }
