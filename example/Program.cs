@@ -11,7 +11,7 @@ Application.persistentDataPath = Path.GetFullPath(args.Length > 1 ? args[1] : "s
 Player.I.CurrentLevel = int.Parse(args[0]);
 Application.levels["Game"] = GameScene.Load;
 Application.LoadLevel("Game");
-Application.RunFrame(FrameTime);
+Run(30);
 
 string line;
 while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
@@ -42,12 +42,17 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
             Show(root, 0);
         }
     }
+    Run(frames);
+}
+Application.Quit();
+
+static void Run(int frames)
+{
     for (int i = 0; i < frames; i++)
     {
         Application.RunFrame(FrameTime);
     }
 }
-Application.Quit();
 
 static void Show(Transform t, int depth)
 {

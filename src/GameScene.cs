@@ -62,7 +62,41 @@ namespace TimeManagerEngine
             var panel = Make<GameAchievementPanel>("AchievementPanel", gui.transform, "title", title, "body", body);
             body.transform.parent = title.transform.parent = panel.transform;
             Make<AchievementManager>("AchievementManager", null, "panel", panel);
-            Make<TutorialsManager>("TutorialsManager", null, "implementationsPrefabsDescriptions", new TutorialsManager.ImplementationPrefabDescription[0]);
+            Make<TutorialsManager>("TutorialsManager", null, "implementationsPrefabsDescriptions", Tutorials.Select(t => Tutorial(t.Key, t.Value, prefabs.transform)).ToArray());
+        }
+
+        static readonly Dictionary<int, string> Tutorials = new Dictionary<int, string>
+        {
+            { 2, "OnResource1Button_Clicked 150 0|OnResource2Button_Clicked 150 100|OnBuildingArea_Clicked -200 0|HandleButtonOKAndHide 0 250|HandleRes2Clicked -140 0,HandleRes2Clicked -150 100|OnRepairFarm_Clicked 0 -150" },
+            { 3, "OnActionRes1Button_Clicked 150 0,OnActionRes2Button_Clicked 150 100|OnActionPavilionButton_Clicked -150 0|- 0 0 arrowTimer" },
+            { 4, "OnActionQueueButton_Clicked 150 0|OnActionQueueButton_Clicked 150 100|OnActionDequeuButton_Clicked 150 100|" },
+            { 6, "OnTutorialButton_ClickedFromBeehive 0 250|OnTutorialButton_ClickedFromSawmill -150 0|OnTutorialButton_ClickedFromHumoristHouse 0 250|OnTutorialButton_ClickedFromHumoristHouse2 0 250|OnTutorialButton_ClickedSleepyhead 150 -150|" },
+            { 7, "|OnTutorialButton_Clicked 150 0|" },
+            { 8, "OnActionMarketButton_Clicked 150 0|" },
+            { 9, "OnActionQueueButton_Clicked 150 0,OnActionQueueButton_Clicked 150 100,OnActionQueueButton_Clicked -150 0|OnActionDequeuButton_Clicked -150 0|" },
+            { 10, "OnHallBtn_clicked 150 0|" },
+            { 12, "OnActionOKButton_Clicked 0 250|OnTip_clicked 150 -150 tip,- 150 -50 arrow|OnActionOKButton_Clicked 0 250|" }
+        };
+
+        static TutorialsManager.ImplementationPrefabDescription Tutorial(int level, string steps, Transform prefabs)
+        {
+            var tutorial = Make(Type.GetType("TimeManagerEngine.TutorialImplementation" + level.ToString("D2")), "Tutorial" + level, prefabs);
+            foreach (var step in steps.Split('|'))
+            {
+                var stepObject = Child("Step" + tutorial.transform.childCount, tutorial.transform);
+                foreach (var child in step.Split(',', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    var words = child.Split(' ');
+                    var go = words[0] == "-" ? Child(words[3], stepObject.transform) : Button(words[0], stepObject.transform, tutorial, words[0]).gameObject;
+                    go.transform.localPosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
+                    if (words.Length > 3)
+                    {
+                        var field = tutorial.GetType().GetField(words[3], BindingFlags.Instance | BindingFlags.NonPublic);
+                        field.SetValue(tutorial, field.FieldType == typeof(Transform) ? go.transform : go);
+                    }
+                }
+            }
+            return new TutorialsManager.ImplementationPrefabDescription { targetLevel = level, targetPrefab = tutorial.gameObject };
         }
 
         static T Make<T>(string name, Transform parent, params object[] fields) where T : Component
