@@ -65,6 +65,7 @@ namespace TimeManagerEngine
             Make<TutorialsManager>("TutorialsManager", null, "implementationsPrefabsDescriptions", Tutorials.Select(t => Tutorial(t.Key, t.Value, prefabs.transform)).ToArray());
         }
 
+        // A step per '|'; in a step, "Handler x y [field]" is a button over the map sending Handler to the tutorial, "- x y field" a plain child.
         static readonly Dictionary<int, string> Tutorials = new Dictionary<int, string>
         {
             { 2, "OnResource1Button_Clicked 150 0|OnResource2Button_Clicked 150 100|OnBuildingArea_Clicked -200 0|HandleButtonOKAndHide 0 250|HandleRes2Clicked -140 0,HandleRes2Clicked -150 100|OnRepairFarm_Clicked 0 -150" },
