@@ -17,15 +17,13 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = true;
             Debug.Log("AudioSource plays " + clip.name + " at volume " + volume);
         }
 
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
     }
 
     public class AudioListener : Behaviour
