@@ -45,11 +45,13 @@ namespace TimeManagerEngine
 
         void OnClick()
         {
+            ResourcesAmount cost = GameLogicManager.I.GetResourcesAmountForAction(actionType, this);
+            ResourcesAmount have = Player.I.ResourcesHave;
             if (currentAction_passive != ActionType.Act_None)
             {
                 ActionsQueueManager.I.RemoveAction(currentAction_passive, this);
             }
-            else
+            else if (have.food >= cost.food && have.wood >= cost.wood && have.stone >= cost.stone && have.gem >= cost.gem)
             {
                 ActionsQueueManager.I.AddAction(actionType, this);
             }

@@ -33,6 +33,7 @@ public class LevelTests
     {
         Game.Load(1);
         var near = (House)GameLogicManager.I.CreateObject(ObjectType.Obj_House01, new Vector3(250, 0, 0), "near_house");
+        GameLogicManager.I.CreateObject(ObjectType.Res_Food, new Vector3(-250, 0, 0), "more_food");
         Game.Wait(0);
         Game.Click("Play");
 
@@ -48,7 +49,7 @@ public class LevelTests
         Game.Click("sleepyhead");
         Assert.Contains("sound_humorist_start_walk", Game.Log.ToString());
 
-        string[] names = { "house", "humorist_house", "food", "wood", "stone", "gem", "waterlily", "sawmill_place", "tree_place", "farm", "hall", "near_house" };
+        string[] names = { "house", "humorist_house", "food", "more_food", "wood", "stone", "gem", "waterlily", "sawmill_place", "tree_place", "farm", "hall", "near_house" };
         foreach (var name in names)
         {
             Game.Click(name);
@@ -61,6 +62,10 @@ public class LevelTests
         Assert.Equal(wood + 3, Have.wood);
         Assert.Equal(9, ActionsQueueManager.I.actionsQueue.Count);
         Assert.Equal(ActionType.Act_None, GameObject.Find("farm").GetComponent<BaseObject>().currentAction_passive);
+
+        Game.Click("hall");
+        Assert.Equal(3, Have.food);
+        Assert.Equal(9, ActionsQueueManager.I.actionsQueue.Count);
     }
 
     [Fact]
