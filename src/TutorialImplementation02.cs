@@ -97,7 +97,10 @@ namespace TimeManagerEngine
       //but we need to wait
       if (m_IsNeedToWaitForProduct)
       {
-        WaitForEndProduction();
+        if (cachedBuildingAreaEventAssociated)
+        {
+          WaitForEndProduction();
+        }
       }
       else
       {
