@@ -120,7 +120,7 @@ namespace TimeManagerEngine
 
             if (currentPlayingMusicClip != null)
             {
-                yield return StartCoroutine(MusicFadeIn());
+                yield return StartCoroutine(MusicFadeOut());
             }
 
             while (true)
@@ -133,9 +133,9 @@ namespace TimeManagerEngine
                     musicSource.Play();
                 }
 
-                yield return StartCoroutine(MusicFadeOut());
-                yield return new WaitForSeconds(currentPlayingMusicClip.TargetAudioClip.length - 2);
                 yield return StartCoroutine(MusicFadeIn());
+                yield return new WaitForSeconds(currentPlayingMusicClip.TargetAudioClip.length - 2);
+                yield return StartCoroutine(MusicFadeOut());
             }
         }
 
@@ -151,7 +151,7 @@ namespace TimeManagerEngine
             if (musicCoroutine != null)
             {
                 StopCoroutine(musicCoroutine);
-                yield return StartCoroutine(MusicFadeIn());
+                yield return StartCoroutine(MusicFadeOut());
                 musicCoroutine = null;
             }
 
@@ -180,10 +180,10 @@ namespace TimeManagerEngine
                     musicSource.clip = currentPlayingMusicClip.TargetAudioClip;
                     musicSource.volume = 0f;
                     musicSource.Play();
-                    yield return StartCoroutine(MusicFadeOut());
+                    yield return StartCoroutine(MusicFadeIn());
 
                     yield return new WaitForSeconds(currentPlayingMusicClip.TargetAudioClip.length - 2);
-                    yield return StartCoroutine(MusicFadeIn());
+                    yield return StartCoroutine(MusicFadeOut());
                 }
                 
 
@@ -193,7 +193,7 @@ namespace TimeManagerEngine
 
         }
 
-        private IEnumerator MusicFadeIn()
+        private IEnumerator MusicFadeOut()
         {
             var elapsedTime = 0.0f;
 
@@ -209,7 +209,7 @@ namespace TimeManagerEngine
             musicSource.volume = 0f;
         }
 
-        private IEnumerator MusicFadeOut()
+        private IEnumerator MusicFadeIn()
         {
             var elapsedTime = 0.0f;
             var cachedVolume = musicSource.volume;
