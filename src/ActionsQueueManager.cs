@@ -66,7 +66,7 @@ namespace TimeManagerEngine
             Player.I.DecreaseResources(new ResourcesAmount(a.cost).ResetWorkers(), target.IsHall ? null : target as BaseMapObject);
             if (target is BaseMapObject)
             {
-                (target as BaseMapObject).currentAction_passive = actType;
+                target.currentAction_passive = actType;
             }
 
             actionsQueue.Add(a);
@@ -178,7 +178,7 @@ namespace TimeManagerEngine
             {
                 if (target is BaseMapObject)
                 {
-                    (target as BaseMapObject).currentAction_passive = ActionType.Act_None;
+                    target.currentAction_passive = ActionType.Act_None;
                 }
                 actionsInProgress.Remove(item2);
                 if (item2.gui_checkmark != null)
