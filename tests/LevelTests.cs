@@ -54,18 +54,18 @@ public class LevelTests
         {
             Game.Click(name);
         }
-        Assert.Equal(10, ActionsQueueManager.I.actionsQueue.Count);
+        Assert.Equal(ActionsQueueManager.MaxActionsInQueue, ActionsQueueManager.I.actionsQueue.Count);
         Assert.Equal(ActionType.Act_None, near.currentAction_passive);
 
         int wood = Have.wood;
         Game.Click("farm");
         Assert.Equal(wood + 3, Have.wood);
-        Assert.Equal(9, ActionsQueueManager.I.actionsQueue.Count);
+        Assert.Equal(ActionsQueueManager.MaxActionsInQueue - 1, ActionsQueueManager.I.actionsQueue.Count);
         Assert.Equal(ActionType.Act_None, GameObject.Find("farm").GetComponent<BaseObject>().currentAction_passive);
 
         Game.Click("hall");
         Assert.Equal(3, Have.food);
-        Assert.Equal(9, ActionsQueueManager.I.actionsQueue.Count);
+        Assert.Equal(ActionsQueueManager.MaxActionsInQueue - 1, ActionsQueueManager.I.actionsQueue.Count);
     }
 
     [Fact]
